@@ -1,0 +1,6 @@
+using System.Collections;
+
+internal class UserNamespaceStore
+{
+    internal static Hashtable UserNamespaces;
+}
