@@ -187,7 +187,7 @@ public class NamespaceForm : System.Windows.Forms.Form
 
     private void Keypress(object sender, System.Windows.Forms.KeyPressEventArgs e)
     {
-      if (e.KeyChar == (char)0x1B) // ESC
+      if (e.KeyChar == (char)Keys.Escape)
         cancelDialog();
     }
 

@@ -74,7 +74,7 @@ public class NamespaceFormTests
     Assert.Empty(Run(user, new String[] { "urn:a" }, (form, box) => Click(form, "cancel")));
     Assert.Empty(Run(user, new String[] { "urn:a" }, (form, box) =>
       typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance)
-        .Invoke(box, new object[] { new KeyPressEventArgs((char)0x1B) })));
+        .Invoke(box, new object[] { new KeyPressEventArgs((char)Keys.Escape) })));
   }
 
   [Fact]
